@@ -455,8 +455,10 @@ public class LevelManager : MonoBehaviour
 	/// </summary>
 	IEnumerator StartGamePlay()
 	{
-		// Runs before the wait so the offer countdown halts right away.
+		// Runs before the wait so the offer countdown halts right away, and the next offer counts
+		// a full 5 seconds.
 		CloseTimer = false;
+		timerT = 5;
 		yield return new WaitForSeconds (0.1f);
         MyGameManager.instance._gamplay = true;
 		MyGameManager.instance.WhistleSound.Play();
@@ -536,8 +538,8 @@ public class LevelManager : MonoBehaviour
 
 	void Update()
 	{
-		// timerT starts at 5 in Start and is never reset here, so every offer in a session draws
-		// from the same 5 seconds.
+		// timerT starts at 5 in Start and again each time play resumes, so every offer counts its
+		// own 5 seconds.
 		if(CloseTimer)
 		{
 			
