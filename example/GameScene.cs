@@ -8,9 +8,8 @@ using UnityEngine.UI;
 
 public static class GameScene
 {
-    public const int FramesPerSecond = 30;
+    const int FramesPerSecond = 30;
     public static bool InMainMenu;
-    static string mode;
     static readonly string[] Templates = { "PerfectText", "MissedText", "NewHighScoreText", "ScorePrefab", "ShotPos" };
     static readonly List<Text> texts = new List<Text>();
     static readonly List<GameObject> screen = new List<GameObject>();
@@ -20,15 +19,14 @@ public static class GameScene
     /// <summary>
     /// Sets the mode as the main menu would and loads the game scene.
     /// </summary>
-    public static void Play(string gameMode)
+    public static void Play(string mode)
     {
-        mode = gameMode;
+        PlayerPrefs.SetString("Mode", mode);
         Load();
     }
 
     static void Load()
     {
-        PlayerPrefs.SetString("Mode", mode);
         Engine.Clear();
         texts.Clear();
         screen.Clear();
