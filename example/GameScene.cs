@@ -54,7 +54,7 @@ public static class GameScene
             {
                 foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
-                    if (field.FieldType == typeof(GameObject) == objects && field.FieldType.Namespace != "System")
+                    if ((field.FieldType == typeof(GameObject)) == objects && field.FieldType.Namespace != "System")
                     {
                         field.SetValue(script, Create(field.Name, field.FieldType, templates));
                     }
