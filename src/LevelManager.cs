@@ -374,6 +374,7 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
+			CloseTimer = false;
 			ExtraTimePanel.SetActive (false);
 			ExtraBallsPanel.SetActive (false);
 			NoAdsPanel.SetActive (true);
@@ -402,6 +403,7 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
+			CloseTimer = false;
 			ExtraTimePanel.SetActive (false);
 			ExtraBallsPanel2.SetActive (false);
 			NoAdsPanel.SetActive (true);
@@ -566,6 +568,7 @@ public class LevelManager : MonoBehaviour
 					
 				}
 				_showadpanel = true;
+				CloseTimer = false;
 			}
 			
 		}

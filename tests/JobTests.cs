@@ -187,6 +187,9 @@ public class JobTests : SceneTest
         Assert.False(Levels.ExtraTimePanel.activeSelf);
         Assert.True(Levels.ChallengeFailedPanel.activeSelf);
         Assert.Equal("1", Levels.LevelNumberRestartTextFail.text);
+        var expired = Levels.TimerText1.text;
+        GameScene.Wait(2);
+        Assert.Equal(expired, Levels.TimerText1.text);
     }
 
     [Fact]
