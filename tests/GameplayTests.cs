@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, through the example's scene and host loop.
-public class JobTests : SceneTest
+// One test for each thing the game does, through the example's scene and host loop.
+public class GameplayTests : SceneTest
 {
     [Fact]
-    public void Job1_SwipeKicksTheBallAndTheNextOneComes()
+    public void SwipeKicksTheBallAndTheNextOneComes()
     {
         GameScene.Play("Arcade");
         GameScene.Wait(0.5f);
@@ -39,7 +39,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job2_AColouredTargetScoresOnceForTheBall()
+    public void AColouredTargetScoresOnceForTheBall()
     {
         StartChallenge();
         Assert.Equal(1, PlayerPrefs.GetInt("PM"));
@@ -61,7 +61,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job3_ChallengeLevelCompletesAtTheTarget()
+    public void ChallengeLevelCompletesAtTheTarget()
     {
         GameScene.Play("Challenge");
         GameScene.Wait(1);
@@ -83,7 +83,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job4_ArcadeCountsBallsAndEndsWhenTheyRunOut()
+    public void ArcadeCountsBallsAndEndsWhenTheyRunOut()
     {
         GameScene.Play("Arcade");
         GameScene.Wait(0.5f);
@@ -108,7 +108,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job5_TimeAttackRunsSixtySeconds()
+    public void TimeAttackRunsSixtySeconds()
     {
         GameScene.Play("TimeAttack");
         GameScene.Wait(0.5f);
@@ -125,7 +125,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job6_NoMissModeOffersOneBallThenEnds()
+    public void NoMissModeOffersOneBallThenEnds()
     {
         GameScene.Play("NotMiss");
         GameScene.Wait(0.5f);
@@ -142,7 +142,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job7_TutorialEndsInTheMainMenu()
+    public void TutorialEndsInTheMainMenu()
     {
         GameScene.Play("Tut");
         GameScene.Wait(0.5f);
@@ -164,7 +164,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job8_ExtraTimeOfferAndItsCountdown()
+    public void ExtraTimeOfferAndItsCountdown()
     {
         StartChallenge();
         GameScene.Wait(19.7f);
@@ -193,7 +193,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job9_StatisticsShowWhilePlaying()
+    public void StatisticsShowWhilePlaying()
     {
         GameScene.Play("Arcade");
         GameScene.Wait(0.5f);
@@ -206,7 +206,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job10_GameOverStopsPlay()
+    public void GameOverStopsPlay()
     {
         GameScene.Play("Arcade");
         GameScene.Wait(0.5f);
@@ -216,7 +216,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job11_AnUnlockedLevelsButtonBecomesInteractable()
+    public void AnUnlockedLevelsButtonBecomesInteractable()
     {
         Engine.Clear();
         PlayerPrefs.SetInt("Level2", 1);
@@ -231,7 +231,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job12_ObstacleMovesBetweenItsLimits()
+    public void ObstacleMovesBetweenItsLimits()
     {
         Engine.Clear();
         var obstacle = new GameObject("Obstacle").AddComponent<Horizontalmovement>().transform;
@@ -249,7 +249,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job13_BannerPresetsHoldTheirNetworkAndSize()
+    public void BannerPresetsHoldTheirNetworkAndSize()
     {
         var rectangle = FacebookNetworkBannerSizes.RECTANGLE_HEIGHT_250;
         Assert.Equal(("FacebookAudienceNetwork", 300, 250), (rectangle.NetworkName, rectangle.BannerSize.Width, rectangle.BannerSize.Height));
