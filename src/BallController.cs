@@ -184,7 +184,7 @@ public class BallController : MonoBehaviour
 
                     // The multiplier is consumed by the one scoring hit.
                     PlayerPrefs.SetInt("PM", 1);
-                    var go1 = (GameObject)Instantiate(MyGameManager.instance.ShotPos);
+                    var go1 = Instantiate(MyGameManager.instance.ShotPos);
                     go1.transform.position = transform.position;
                     go1.transform.parent = MyGameManager.instance.Stadium.transform;
                     // Drops the shot marker to a fixed local height inside the stadium.

@@ -161,7 +161,7 @@ public class GameManager : MonoBehaviour {
 			}
 		// Only the strength is printed. The arrow images show the sign.
 		MyGameManager.instance.WindText.text=hWindValue.ToString().Trim('-');
-		ball=Instantiate(ballInitial,ballInitial.transform.position,Quaternion.identity) as GameObject;
+		ball=Instantiate(ballInitial,ballInitial.transform.position,Quaternion.identity);
 		ball.transform.localScale=new Vector3(2.433378f,2.433379f,2.433379f);
 		ball.transform.parent=GameObject.Find("BallStand").transform;
 		ball.SetActive(true);

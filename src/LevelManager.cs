@@ -528,7 +528,7 @@ public class LevelManager : MonoBehaviour
 		if(!_showHighscore)
 		{
 			_showperfect = true;
-			GameObject obj = Instantiate (MyGameManager.instance.NewHighScoreText) as GameObject;
+			GameObject obj = Instantiate (MyGameManager.instance.NewHighScoreText);
 			obj.transform.parent = GameObject.Find ("GamePlayMenu").transform;
 			obj.transform.localPosition = new Vector3 (0, 0, 0);
 			obj.transform.SetSiblingIndex (0);
