@@ -29,7 +29,6 @@ public class GameManager : MonoBehaviour {
 	private float hSliderValue=29;
 	private Vector3 CamPos;
 	public bool _enableWind;
-	private float tv;
 	
 	private float angleGUI;
 	private string directionGUI;
@@ -81,11 +80,8 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 		hSliderValue=MyGameManager.instance.ForceSlider.value;
 		// The shown force is the slider minus 25. Example: a slider at 29 shows 4.
-		tv=(MyGameManager.instance.ForceSlider.value-25);
-		MyGameManager.instance.ForceText.text=tv.ToString();
+		MyGameManager.instance.ForceText.text=(MyGameManager.instance.ForceSlider.value-25).ToString();
 		if(MyGameManager.instance._gamplay){ 
-				Vector3 pos = Input.mousePosition;
-				pos.z = 5.0f;
 				if(Input.GetMouseButtonDown(0) ){
 					mouseStart = Input.mousePosition;
 				}
@@ -203,8 +199,7 @@ public class GameManager : MonoBehaviour {
 	 float GetAngle()
     {
         Vector3 differenceVector=mouseEnd - mouseStart;
-		float angle = Mathf.Atan2(differenceVector.y, differenceVector.x / 1.5f) * Mathf.Rad2Deg;
-		return angle;
+		return Mathf.Atan2(differenceVector.y, differenceVector.x / 1.5f) * Mathf.Rad2Deg;
 	}
     
     /// <summary>
